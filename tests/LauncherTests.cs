@@ -24,14 +24,15 @@ public class LauncherTests
         return output;
     }
 
+    void AssertExtracted(string stub) =>
+        Assert.Equal(File.ReadAllBytes(Path.Combine(Root, "stubs", stub)), File.ReadAllBytes(Path.Combine(Folder, Path.GetFileName(stub))));
+
     [Fact]
     public void StartExtractsThePayloadAndPassesTheArgumentsThrough()
     {
         Assert.Equal("arg: one\narg: two three\n", Start("one", "two three"));
-        Assert.Equal(File.ReadAllBytes(Path.Combine(Root, "stubs/SNMPBrowser/bin/SNMPBrowser.exe")),
-            File.ReadAllBytes(Path.Combine(Folder, "SNMPBrowser.exe")));
-        foreach (var name in new[] { "ASocket.dll", "Interop.ASOCKETLib.dll", "SNMPBrowser.exe.manifest" })
-            Assert.Equal(File.ReadAllBytes(Path.Combine(Root, "stubs", name)), File.ReadAllBytes(Path.Combine(Folder, name)));
+        foreach (var stub in new[] { "SNMPBrowser/bin/SNMPBrowser.exe", "ASocket.dll", "Interop.ASOCKETLib.dll", "SNMPBrowser.exe.manifest" })
+            AssertExtracted(stub);
     }
 
     [Fact]
@@ -46,6 +47,6 @@ public class LauncherTests
         File.WriteAllText(Path.Combine(Folder, "ASocket.dll"), "changed");
         Start();
         Assert.False(File.Exists(extra));
-        Assert.Equal(File.ReadAllBytes(Path.Combine(Root, "stubs/ASocket.dll")), File.ReadAllBytes(Path.Combine(Folder, "ASocket.dll")));
+        AssertExtracted("ASocket.dll");
     }
 }
