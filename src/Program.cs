@@ -87,8 +87,10 @@ namespace SNMPBrowser.Installer
                 fs.Write(byteFile, 0, byteFile.Length);
                 fs.Close();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "SNMPBrowser.exe", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Environment.Exit(-1);
             }     
         }
 
